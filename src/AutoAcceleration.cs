@@ -47,9 +47,8 @@ public class AutoAcceleration : MonoBehaviour
 
     public void IncreaseSpeed()
     {
-        // The check runs before adding, so the limit can end up to 5 above maximumSpeed, e.g. 120
-        // steps to 125.
-        if (carController.maxspeed <= maximumSpeed)
+        // Stops at maximumSpeed: 115 steps to 120, then no higher.
+        if (carController.maxspeed <= maximumSpeed - 5)
         {
             carController.maxspeed += 5;
             SpeedLimit = carController.maxspeed;

@@ -118,7 +118,7 @@ public class GameManager : MonoBehaviour
 
 	public void DisableControls()
 	{
-
+		ControlsObj.SetActive(false);
 	}
 
 

@@ -13,6 +13,8 @@ public partial class TrailerTrigger : MonoBehaviour
 	public GameObject cameraThirdPos;
 	private Transform myCamera;
 	public bool trailerAttached;
+	Vector3[] goodsPosition;
+	Quaternion[] goodsRotation;
 
 	void Awake()
 	{

@@ -14,6 +14,11 @@ public class TruckCollisionManager : MonoBehaviour
 		
 	}
 
+    void OnCollisionEnter(Collision collision)
+    {
+		DamageController.instance.TruckDamage();
+    }
+
     void OnTriggerExit(Collider other)
     {
         if (other.gameObject.CompareTag("PoliceCheckingTrigger"))
@@ -51,6 +56,7 @@ public class TruckCollisionManager : MonoBehaviour
 		}
 		if (other.gameObject.CompareTag("ParkingPrompt"))
 		{
+			StartCoroutine(ParkingPrompt(0.1f));
 		}
         if (other.gameObject.CompareTag("FinishTrigger"))
         {

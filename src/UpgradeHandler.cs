@@ -211,6 +211,7 @@ public class UpgradeHandler : MonoBehaviour
 		if (Sound_Manager._instance)
 			Sound_Manager._instance.Sound_Button.Play ();
 		GameEnums.selectedTruck = truckIndex;
+		GameEnums.currentVehicleNum = truckIndex;
 		loadingPage.SetActive (true);
 		Invoke ("LoadPlayarea", 1.5f);
 	}
