@@ -22,6 +22,7 @@ public class BlinkIndicators : MonoBehaviour {
 
 	void OnDisable(){
 		Sound_Manager._instance.indicator_sound.Stop ();
+		CancelInvoke ();
 	}
 
 	public void BlinkOn(){

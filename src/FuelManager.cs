@@ -33,6 +33,7 @@ public class FuelManager : MonoBehaviour
 	public Text tankFulltext;
 
 	bool calculateFuelNow;
+	bool tankEmpty;
 
 	void Awake()
 	{
@@ -75,12 +76,12 @@ public class FuelManager : MonoBehaviour
 
 			fuelFillBar.value = RCC_SceneManager.Instance.activePlayerVehicle.fuelTank;
 
-			// Runs every frame while the tank is empty, so a new prompt coroutine starts each
-			// frame until fuel rises above zero.
-			if (fuelFillBar.value <= 0)
+			// The prompt starts once when the tank runs dry, not again each frame while it stays empty.
+			if (fuelFillBar.value <= 0 && !tankEmpty)
 			{
 				StartCoroutine(EnableFuelFillingPrompt(0.1f));
 			}
+			tankEmpty = fuelFillBar.value <= 0;
 
 
 		}

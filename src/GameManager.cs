@@ -78,6 +78,9 @@ public class GameManager : MonoBehaviour
 	public Material bgTreesMat;
 	public Color bgtreesMat_color;
 
+	Material skyboxBeforeRain;
+	Color fogColorBeforeRain, lightBeforeRain, treesColorBeforeRain;
+
 
 
 
@@ -97,6 +100,11 @@ public class GameManager : MonoBehaviour
 
 		}
 
+		// Keeps the level's weather from before any rain, which RainEffectOff puts back.
+		skyboxBeforeRain = RenderSettings.skybox;
+		fogColorBeforeRain = RenderSettings.fogColor;
+		lightBeforeRain = RenderSettings.ambientLight;
+		treesColorBeforeRain = bgTreesMat.color;
 		SetThemeActive();
 		// Runs after SetThemeActive, so the level and truck exist before the ad call.
 		AdManager.instance.RunActions(AdManager.PageType.InGame, 1, 0);
@@ -292,6 +300,10 @@ public class GameManager : MonoBehaviour
 	public void RainEffectOff()
 	{
 		rainEffect.SetActive(false);
+		RenderSettings.skybox = skyboxBeforeRain;
+		RenderSettings.fogColor = fogColorBeforeRain;
+		RenderSettings.ambientLight = lightBeforeRain;
+		bgTreesMat.color = treesColorBeforeRain;
 		Sound_Manager._instance.Stop_AllSounds();
 		Sound_Manager._instance.Sound_playarea.Play();
 	}

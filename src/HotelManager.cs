@@ -24,6 +24,8 @@ public class HotelManager : MonoBehaviour
 
     public GameObject HotelSleepPrompt;
 
+    int roomCost;
+
     void Awake()
     {
         instance = this;
@@ -32,12 +34,16 @@ public class HotelManager : MonoBehaviour
     void OnEnable()
     {
         // Picks a new price each time the object is enabled; hotelRoomCost must not be empty.
-        int rand = hotelRoomCost[Random.Range(0, hotelRoomCost.Length)];
-        HotelRoomCosttext.text = "$" + rand;
+        roomCost = hotelRoomCost[Random.Range(0, hotelRoomCost.Length)];
+        HotelRoomCosttext.text = "$" + roomCost;
     }
 
     public void TakeSleepBtnClicked()
     {
+        // The room is paid at the shown price; with fewer coins the sleep does not start.
+        if (roomCost > GameEnums.TotalCoins)
+            return;
+        GameEnums.TotalCoins -= roomCost;
 
         HotelSleepPrompt.SetActive(false);
         HotelObj.SetActive(true);
@@ -54,6 +60,7 @@ public class HotelManager : MonoBehaviour
     {
         HotelObj.SetActive(false);
         HotelSleepPrompt.SetActive(true);
+        CloseBtn.SetActive(false);
         // The bar is reset so the next stay starts from empty.
         sleepFillBar.value = 0;
 

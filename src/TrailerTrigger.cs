@@ -143,8 +143,11 @@ public partial class TrailerTrigger : MonoBehaviour
 	void ImageCrossFadeOut()
 	{
 		GameManager.instance.tintBg.CrossFadeAlpha(0,0.7f,false);
-		// The object is hidden in the same frame the 0.7 s fade starts, so the fade-out is not
-		// seen.
+		// The object is hidden once the 0.7 s fade-out has played.
+		Invoke ("HideTintBg",0.7f);
+	}
+	void HideTintBg()
+	{
 		GameManager.instance.tintBg.gameObject.SetActive (false);
 	}
 

@@ -29,8 +29,7 @@ public class TruckCollisionManager : MonoBehaviour
 
 	void OnTriggerEnter(Collider other)
 	{
-		// Only the latest trigger is kept, so a stop coroutine that finishes hides whatever was
-		// entered last.
+		// Each stop coroutine copies this as it starts, so a later trigger can't take its place.
 		ObjTriggeredToTruck = other.gameObject;
        
         // The checks are separate ifs, but a collider has only one tag, so at most one runs.
@@ -94,6 +93,7 @@ public class TruckCollisionManager : MonoBehaviour
 		
 	IEnumerator OpenPetrolPumpObj(float waitTime)
 	{
+		GameObject stopTrigger = ObjTriggeredToTruck;
 		yield return new WaitForSeconds(0.1f);
 		Debug.Log ("triggered to petrol pump trigger");
 		GameManager.instance.NoFuelObj.SetActive (true);
@@ -104,11 +104,12 @@ public class TruckCollisionManager : MonoBehaviour
 		this.gameObject.GetComponent<Rigidbody> ().isKinematic = true;
 		yield return new WaitForSeconds(3);
 		this.gameObject.GetComponent<Rigidbody> ().isKinematic = false;
-		ObjTriggeredToTruck.SetActive (false);
+		stopTrigger.SetActive (false);
 	}
 
 	IEnumerator OpenRestaurantObj(float waitTime)
 	{
+		GameObject stopTrigger = ObjTriggeredToTruck;
 		yield return new WaitForSeconds(0.1f);
 		Debug.Log ("triggered to restaurant trigger");
 		GameManager.instance.restaurantObj.SetActive (true);
@@ -116,11 +117,12 @@ public class TruckCollisionManager : MonoBehaviour
 		this.gameObject.GetComponent<Rigidbody> ().isKinematic = true;
 		yield return new WaitForSeconds(3);
 		this.gameObject.GetComponent<Rigidbody> ().isKinematic = false;
-		ObjTriggeredToTruck.SetActive (false);
+		stopTrigger.SetActive (false);
 	}
 
 	IEnumerator OpenHotelObj(float waitTime)
 	{
+		GameObject stopTrigger = ObjTriggeredToTruck;
 		yield return new WaitForSeconds(0.1f);
 		Debug.Log ("triggered to hotel trigger");
 		GameManager.instance.HotelObj.SetActive (true);
@@ -128,10 +130,11 @@ public class TruckCollisionManager : MonoBehaviour
 		this.gameObject.GetComponent<Rigidbody> ().isKinematic = true;
 		yield return new WaitForSeconds(3);
 		this.gameObject.GetComponent<Rigidbody> ().isKinematic = false;
-		ObjTriggeredToTruck.SetActive (false);
+		stopTrigger.SetActive (false);
 	}
 	IEnumerator OpenPoliceCheckObj(float waitTime)
 	{
+		GameObject stopTrigger = ObjTriggeredToTruck;
 		yield return new WaitForSeconds(0.1f);
 		Debug.Log ("triggered to police trigger");
 		GameManager.instance.policeCheckingObj.SetActive (true);
@@ -139,6 +142,6 @@ public class TruckCollisionManager : MonoBehaviour
 		this.gameObject.GetComponent<Rigidbody> ().isKinematic = true;
 		yield return new WaitForSeconds(3);
 		this.gameObject.GetComponent<Rigidbody> ().isKinematic = false;
-		ObjTriggeredToTruck.SetActive (false);
+		stopTrigger.SetActive (false);
 	}
 }

@@ -179,14 +179,14 @@ public class PlayTests : HostTest
         Do("wait 12");
         Assert.True(Shown("NoFuelObj") && TruckHeld);
         Assert.Equal("$100", Get<Text>("fuelCostText").text);
-        Do("AutoAcceleration AutoPilotBtnClicked", "FuelManager FillFuel_yesBtnClicked", "wait 10.5");
+        Do("AutoAcceleration AutoPilotBtnClicked", "FuelManager CancelBtnClicked", "wait 2.1");
+        Assert.False(Shown("NoFuelObj") || TruckHeld);
+        Do("NoFuelObj SetActive true", "FuelManager FillFuel_yesBtnClicked", "wait 10.5");
         Assert.True(Shown("tankFulltext") && Shown("closeBtn") && Get<Slider>("FuelFillingImg").value == 62);
         Assert.Equal(62, GameManager.instance.myTruckController.fuelTank);
         Do("FuelManager FillFuel_CloseBtnClicked");
         Assert.False(Shown("NoFuelObj") || Shown("closeBtn"));
         Assert.Equal(0, Get<Slider>("FuelFillingImg").value);
-        Do("NoFuelObj SetActive true", "FuelManager CancelBtnClicked");
-        Assert.False(Shown("NoFuelObj"));
     }
 
     [Fact]
@@ -211,17 +211,23 @@ public class PlayTests : HostTest
     }
 
     [Fact]
-    public void HotelSleepFillsTheBarThenCloseResets()
+    public void HotelSleepIsPaidFillsTheBarThenCloseResets()
     {
-        Start(Scenes.Play);
+        Start(Scenes.Play, prefs: "coins 50");
         Do("wait 0.1", "HotelObj SetActive true");
-        Assert.Contains(Get<Text>("HotelRoomCosttext").text, new[] { "$20", "$35", "$50" });
+        int price = int.Parse(Get<Text>("HotelRoomCosttext").text.Substring(1));
+        Assert.Contains(price, new[] { 20, 35, 50 });
         Do("HotelObj TakeSleepBtnClicked", "wait 11.2");
+        Assert.Equal(50 - price, GameEnums.TotalCoins);
         Assert.True(Get<Slider>("sleepFillBar").value == 100 && Shown("HotelCloseBtn"));
         Do("HotelObj CloseBtnClicked");
         Assert.False(Shown("HotelObj"));
         Assert.Equal(0, Get<Slider>("sleepFillBar").value);
-        Do("HotelObj SetActive true", "HotelObj CancelBtnClicked");
+        GameEnums.TotalCoins = 19;
+        Do("HotelObj SetActive true", "HotelObj TakeSleepBtnClicked");
+        Assert.False(Shown("HotelSleeping"));
+        Assert.Equal(19, GameEnums.TotalCoins);
+        Do("HotelObj CancelBtnClicked");
         Assert.False(Shown("HotelObj"));
     }
 

@@ -273,6 +273,8 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) => Time.invokes.Add((this, methodName, Time.time + time));
 
+        public void CancelInvoke() => Time.invokes.RemoveAll(i => i.owner == this);
+
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             var c = new Coroutine { owner = this, body = routine };
