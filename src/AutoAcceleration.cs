@@ -72,7 +72,7 @@ public class AutoAcceleration : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Debug.Log("Autopilot::" + autoPilot + ("direction::" + carController.direction));
+        Debug.Log("Autopilot::" + autoPilot + "direction::" + carController.direction);
 
         if (autoPilot)
         {

@@ -215,8 +215,7 @@ public class GameManager : MonoBehaviour
 	{
 		if (isTesting)
 		{
-			GameObject temp = Instantiate(playerTrucks[truckNum], Vector3.zero, Quaternion.identity);
-			myTruck = temp;
+			myTruck = Instantiate(playerTrucks[truckNum], Vector3.zero, Quaternion.identity);
 			myTruck.transform.position = LevelManager.instance.truckSpawnPos.transform.position;
 			myTruck.transform.rotation = LevelManager.instance.truckSpawnPos.transform.rotation;
 			myTruckController = myTruck.GetComponent<RCC_CarControllerV3>();
@@ -227,8 +226,7 @@ public class GameManager : MonoBehaviour
 
 			// Indexes playerTrucks directly, so the default currentVehicleNum of 1 picks the
 			// second element.
-			GameObject temp2 = Instantiate(playerTrucks[GameEnums.currentVehicleNum], Vector3.zero, Quaternion.identity);
-			myTruck = temp2;
+			myTruck = Instantiate(playerTrucks[GameEnums.currentVehicleNum], Vector3.zero, Quaternion.identity);
 			myTruck.transform.position = LevelManager.instance.truckSpawnPos.transform.position;
 			myTruck.transform.rotation = LevelManager.instance.truckSpawnPos.transform.rotation;
 			myTruckController = myTruck.GetComponent<RCC_CarControllerV3>();
@@ -244,10 +242,9 @@ public class GameManager : MonoBehaviour
 	{
 		// Trailer choice follows levelNum, so myTrailers needs one entry per level in the same
 		// order.
-		GameObject temp = Instantiate(myTrailers[levelNum - 1], Vector3.one, Quaternion.identity);
-		myTrailer = temp;
-		temp.transform.position = LevelManager.instance.trailerSpawnPos.transform.position;
-		temp.transform.rotation = LevelManager.instance.trailerSpawnPos.transform.rotation;
+		myTrailer = Instantiate(myTrailers[levelNum - 1], Vector3.one, Quaternion.identity);
+		myTrailer.transform.position = LevelManager.instance.trailerSpawnPos.transform.position;
+		myTrailer.transform.rotation = LevelManager.instance.trailerSpawnPos.transform.rotation;
 	}
 
 	public void PausebtnClicked()
