@@ -22,9 +22,9 @@ public class FollowPlayerCam : MonoBehaviour {
 		if (followPlayer) {
 			// Keeps the camera's own height, copies the truck's x and z, pitches down 45° and
 			// turns with the truck's heading.
-			Vector3 tempVar = player.position;
-			tempVar.y = transform.position.y;
-			transform.position = tempVar;
+			Vector3 followPosition = player.position;
+			followPosition.y = transform.position.y;
+			transform.position = followPosition;
 			transform.rotation = Quaternion.Euler(45, player.eulerAngles.y, 0);
 		}
 	}
